@@ -61,6 +61,14 @@ namespace Sprite_testing
 
         #endregion
         /// <summary>
+        /// The uncut rectangle, which the owner moves with its frame.
+        /// </summary>
+        public Rectangle CollisionBoxRectangle
+        {
+            get { return m_CollisionBox; }
+            set { m_CollisionBox = value; }
+        }
+        /// <summary>
         /// The cut is taken from both sides: a box (10,20,100,50) with cuts 5 and 3 gives
         /// (15,23,90,44), and negative cuts grow the box.
         /// </summary>
@@ -103,9 +111,12 @@ namespace Sprite_testing
 
         }
 
+        /// <summary>
+        /// Stretches the one-pixel surface over the cut box, tinted with TestColor.test.
+        /// </summary>
         public void Draw(SpriteBatch spriteBatch)
         {
-
+            spriteBatch.Draw(m_CollisionBoxSurface, CollisionBoxbound, TestColor.test);
         }
 
         

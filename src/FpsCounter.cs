@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
 
 namespace Sprite_testing
 {
@@ -64,9 +63,7 @@ namespace Sprite_testing
 
         public static void Update(GameTime gameTime)
         {
-            // Only the millisecond component of the elapsed time is added, so whole seconds inside
-            // one step are dropped.
-            m_ElapsedTime+= gameTime.ElapsedGameTime.Milliseconds;
+            m_ElapsedTime+= (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             if (m_ElapsedTime >= 1000)
             {
                 // The remainder over 1000 ms is discarded rather than carried into the next
@@ -82,13 +79,12 @@ namespace Sprite_testing
 
         public static  void Refresh()
         {
-            // This increments the same counter that Draw increments.
+            // One count for each drawn frame.
             m_TotaleFrames++;
         }
 
         public static void Draw( SpriteBatch spriteBatch, Vector2 NewPosition, Color NewColor)
         {
-            m_TotaleFrames++;
             // The entity count covers only entities registered in EntityManager.
             spriteBatch.DrawString(m_CounterText,"FPS: "+m_FPS+" \nEntity number: "+EntityManager.Count, NewPosition, NewColor);
         }

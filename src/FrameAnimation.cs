@@ -14,7 +14,7 @@ namespace Sprite_testing
         public Rectangle FrameRectangle
         {
             get { return new Rectangle(m_InitialRect.X + (m_InitialRect.Width * m_CurrentFrame),
-                                        m_InitialRect.Y + (m_InitialRect.Height * m_CurrentFrame),
+                                        m_InitialRect.Y,
                                         m_InitialRect.Width, m_InitialRect.Height); }
         }
         

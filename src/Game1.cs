@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
 namespace Sprite_testing
 {
@@ -73,8 +70,8 @@ namespace Sprite_testing
 
 #region Tank controler by the mouse
 
-            // This tank is never added to EntityManager, so it is neither updated, drawn nor
-            // tested for collisions.
+            // This tank is added to EntityManager, so it is updated, drawn and tested for
+            // collisions like the others.
             MouseTank = new DynamicSprite(GraphicsDevice, TankSprite);
             MouseTank.Sprite.AddAnimation("red", 0, 32, 32, 32, 8, 0.1f);
             MouseTank.Sprite.AddAnimation("yellow", 0, 64, 32, 32, 8, 0.1f);
@@ -93,6 +90,7 @@ namespace Sprite_testing
             // The collision box is resized to 5 by 5, so overlaps are tested on that box rather
             // than on the 32 by 32 frame.
             MouseTank.ResizeCollisionBox(5, 5);
+            EntityManager.AddEntityToWorld(MouseTank);
             #endregion
 
             #region Entity 1
@@ -144,8 +142,9 @@ namespace Sprite_testing
             Peach.Position = new Vector2(100, 200);
             Peach.Sprite.AutoRotate = false;
             Peach.IsFollowingPath = false;
-            // Peach is not added to EntityManager either, so it stays still and is never drawn.
+            // Peach is added to EntityManager too, where it is drawn but stays still.
             Peach.IsMoving = false;
+            EntityManager.AddEntityToWorld(Peach);
 
 #endregion
 

@@ -2,7 +2,6 @@
  * Starts the game: creates one Game1, runs its loop until the game exits, then disposes it through
  * the using block.
  */
-using System.Windows.Forms;
 
 namespace Sprite_testing
 {
