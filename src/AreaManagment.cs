@@ -153,9 +153,9 @@ namespace Sprite_testing
             m_NumberOfAreaHorizontaly = NewAreaInHorizotal;
             m_NumberOfAreaVerticaly = NewAreaInVertical;
 
-            // Both operands here are integers, so this uses integer division.
-            m_EntityPositionXToAreaIndexFactor =1/  NewAreaSize.Width;
-            m_EntityPositionYToAreaIndexFactor =1/  NewAreaSize.Height;
+            // A float division, so a position times the factor gives its column or row.
+            m_EntityPositionXToAreaIndexFactor =1f/  NewAreaSize.Width;
+            m_EntityPositionYToAreaIndexFactor =1f/  NewAreaSize.Height;
 
             // Areas are added row by row, so the list index is row * horizontal count + column.
             for (int i = 0; i < NewAreaInVertical; i++)
@@ -182,36 +182,34 @@ namespace Sprite_testing
 
         static public int GetAreaIndex(int NewEntityPositionX, int NewEntityPositionY)
         {
-            // The result is used directly as a list index by the callers, and it is not
-            // bounds-checked here.
-            return (int)((NewEntityPositionX * m_EntityPositionXToAreaIndexFactor *m_NumberOfAreaVerticaly)+ (NewEntityPositionY * m_EntityPositionYToAreaIndexFactor));
+            // Row * horizontal count + column, as the areas are listed. A position off the grid
+            // counts in the nearest border area, so the callers' list index stays in range.
+            return (int)MathHelper.Clamp(NewEntityPositionY * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewEntityPositionX * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1);
         }
 
         static public int GetAreaIndex(Vector2 NewPosition)
         {
-             return (int)((NewPosition.X * m_EntityPositionXToAreaIndexFactor * m_NumberOfAreaVerticaly) + (NewPosition.Y * m_EntityPositionYToAreaIndexFactor));  
+             return (int)MathHelper.Clamp(NewPosition.Y * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewPosition.X * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1);  
         }
 
         static public int GetAreaIndex(Rectangle NewPosition)
         {
-            return (int)((NewPosition.X * m_EntityPositionXToAreaIndexFactor * m_NumberOfAreaVerticaly) + (NewPosition.Y * m_EntityPositionYToAreaIndexFactor));
+            return (int)MathHelper.Clamp(NewPosition.Y * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewPosition.X * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1);
         }
 
         static public WorldArea GetArea(Rectangle NewPosition)
         {
-            return AreaInGameWorld[(int)((NewPosition.X * m_EntityPositionXToAreaIndexFactor * m_NumberOfAreaVerticaly) + (NewPosition.Y * m_EntityPositionYToAreaIndexFactor))];
+            return AreaInGameWorld[(int)MathHelper.Clamp(NewPosition.Y * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewPosition.X * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1)];
         }
 
         static public WorldArea GetArea(Vector2 NewPosition)
         {
-            return AreaInGameWorld[(int)((NewPosition.X * m_EntityPositionXToAreaIndexFactor * m_NumberOfAreaVerticaly) + (NewPosition.Y * m_EntityPositionYToAreaIndexFactor))];
+            return AreaInGameWorld[(int)MathHelper.Clamp(NewPosition.Y * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewPosition.X * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1)];
         }
 
         static public WorldArea GetArea(int NewIndexI, int NewIndexJ)
         {
-                // This multiplies by the vertical count, while GetAreaIndexFromXY multiplies by
-                // the horizontal count.
-                return AreaInGameWorld[(NewIndexI * m_NumberOfAreaVerticaly)+(NewIndexJ)];
+                return AreaInGameWorld[(NewIndexI * m_NumberOfAreaHorizontaly)+(NewIndexJ)];
         }
         
         static public List<WorldArea> GetAreaList()

@@ -60,12 +60,11 @@ namespace Sprite_testing
         }
 
         /// <summary>
-        /// Each call builds a new CollisionUnite both for the Contains check and for the enqueued
-        /// item.
+        /// A pair that is already queued, found again in another shared area, is not queued twice.
         /// </summary>
         public static void AddCollisionUnite(DynamicSprite NewEntityA, DynamicSprite NewEntityB)
         {
-            if (!CollisionEventList.Contains(new CollisionUnite(NewEntityA, NewEntityB)))
+            if (!CollisionEventList.Any(Unite => Unite.EntityA == NewEntityA && Unite.EntityB == NewEntityB))
             {
                 CollisionEventList.Enqueue(new CollisionUnite(NewEntityA, NewEntityB));
             }

@@ -90,7 +90,7 @@ namespace Sprite_testing
                             // borders is tested in every area it touches. WorldArea.AddEntity
                             // drops repeats when corners share an area.
                             Entity.AddNewAreaLocationIndex(AreaManager.GetAreaIndex(Entity.UpperLeftCorner));
-                            // GetArea indexes the list without a bounds check.
+                            // GetArea takes a corner off the grid as in the nearest border area.
                             AreaManager.GetArea(Entity.UpperLeftCorner).AddEntity(Entity);
 
                             Entity.AddNewAreaLocationIndex(AreaManager.GetAreaIndex(Entity.UpperRightCorner));

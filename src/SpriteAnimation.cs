@@ -26,8 +26,7 @@ namespace Sprite_testing
         private Vector2 m_LastPosition;
         private Vector2 m_Centre;
         /// <summary>
-        /// Setting Position, X or Y all count as a move for rotation; X and Y refresh only their
-        /// own component of the last position, so the other axis keeps whatever it held before.
+        /// Setting Position, X or Y all count as a move for rotation, from the position before it.
         /// </summary>
         public Vector2 Position
         {
@@ -45,7 +44,7 @@ namespace Sprite_testing
             get { return (int)m_Position.X; }
             set
             {
-                m_LastPosition.X = m_Position.X;
+                m_LastPosition = m_Position;
                 m_Position.X = value;
                 UpdateRotation();
             }
@@ -55,7 +54,7 @@ namespace Sprite_testing
             get { return (int)m_Position.Y; }
             set
             {
-                m_LastPosition.Y = m_Position.Y;
+                m_LastPosition = m_Position;
                 m_Position.Y = value;
                 UpdateRotation();
             }

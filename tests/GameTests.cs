@@ -212,6 +212,18 @@ public class GameTests
             RunCollisionFrame();
             Assert.Equal(Color.Red, TestColor.test);
             TestColor.test = Color.White;
+
+            // The 8 by 5 areas are listed row by row: (250,150) is column 2 of row 1, and a box
+            // past the window's bottom right corner counts in the last area.
+            EmptyWorld();
+            DynamicSprite middle = NewTank(game, 250, 150);
+            DynamicSprite corner = NewTank(game, 799, 479);
+            EntityManager.AddEntityToWorld(middle);
+            EntityManager.AddEntityToWorld(corner);
+            RunCollisionFrame();
+            Assert.Equal(new[] { 1 * 8 + 2 }, middle.LocationAreasIndex);
+            Assert.Equal(new[] { 4 * 8 + 7 }, corner.LocationAreasIndex);
+            Assert.Same(AreaManager.GetArea(middle.UpperLeftCorner), AreaManager.GetArea(1, 2));
         }
     }
 
