@@ -27,7 +27,7 @@ namespace Sprite_testing
         /// Clamps into 0..FrameCount-1, so with 4 frames setting 7 gives 3 and setting -1 gives 0.
         /// </summary>
         public int CurrentFrame
-        { get { return m_CurrentFrame; } set { m_CurrentFrame = (int)MathHelper.Clamp(value, 0, m_FrameCount - 1); } }
+        { get { return m_CurrentFrame; } set { m_CurrentFrame = MathHelper.Clamp(value, 0, m_FrameCount - 1); } }
         
         private float m_FrameTime = 0.2f;
         public float FrameTime { get { return m_FrameTime; } set { m_FrameTime = value; } }
@@ -86,7 +86,7 @@ namespace Sprite_testing
                 m_CurrentFrame = (m_CurrentFrame + 1) % m_FrameCount;
                 // Landing on 0 means a full pass just ended: with 3 frames the index runs 0,1,2,0,
                 // and PlayCount rises by one on that last step.
-                if (m_CurrentFrame == 0) m_PlayCount = (int)MathHelper.Min(m_PlayCount + 1, int.MaxValue);
+                if (m_CurrentFrame == 0) m_PlayCount = MathHelper.Min(m_PlayCount + 1, int.MaxValue);
             }
         }
 
