@@ -20,7 +20,7 @@ namespace Sprite_testing
         private SpriteAnimation m_Sprite;
         private CollisionBox m_CollisionBox;
 
-        private Vector2 m_Traget;
+        private Vector2 m_Target;
         private float m_Speed = 0f;
         private bool m_IsMoving = true;
 
@@ -59,10 +59,10 @@ namespace Sprite_testing
             }
         }
 
-        public Vector2 Traget
+        public Vector2 Target
         {
-            get { return m_Traget; }
-            set { m_Traget = value; }
+            get { return m_Target; }
+            set { m_Target = value; }
         }
 
         public float Speed
@@ -206,13 +206,13 @@ namespace Sprite_testing
             m_LocationAreasIndex.Clear();
             if (m_IsMoving)
             {
-                if (m_IsFollowingPath && Position == m_Traget)
+                if (m_IsFollowingPath && Position == m_Target)
                 {
                     if (m_IsLoopingPath && m_PathNodeIndex == m_PathNodes.Count && m_PathNodes.Count > 0)
                         m_PathNodeIndex = 0;
                     if (m_PathNodeIndex < m_PathNodes.Count)
                     {
-                        m_Traget = m_PathNodes[m_PathNodeIndex];
+                        m_Target = m_PathNodes[m_PathNodeIndex];
                         m_PathNodeIndex++;
                     }
                     else
@@ -226,11 +226,11 @@ namespace Sprite_testing
 
                 // A sprite that stands on its target is left alone: setting the same position
                 // again would turn it back to angle 0.
-                Vector2 Way = m_Traget - Position;
+                Vector2 Way = m_Target - Position;
                 if (Way.Length() > m_Speed)
                     Position += Vector2.Normalize(Way) * m_Speed;
                 else if (Way != Vector2.Zero)
-                    Position = m_Traget;
+                    Position = m_Target;
             }
             m_Sprite.Update(gameTime);
         }

@@ -81,7 +81,7 @@ namespace Sprite_testing
             MouseTank.Position = new Vector2(400, 100);
             // Setting the target to the start position keeps the sprite from moving toward a
             // default target before it gets a real one.
-            MouseTank.Traget = MouseTank.Position;
+            MouseTank.Target = MouseTank.Position;
             MouseTank.IsFollowingPath = false;
             MouseTank.EndPathAnimationName = "yellow";
             MouseTank.IsLoopingPath = false;
@@ -98,7 +98,7 @@ namespace Sprite_testing
             Tank.Sprite.AddAnimation("green", 0, 0, 32, 32, 8, 0.1f);
             Tank.Sprite.AutoRotate = true;
             Tank.Position = new Vector2(100, 100);
-            Tank.Traget = Tank.Position;
+            Tank.Target = Tank.Position;
             Tank.AddPathNode(200, 200);
             Tank.AddPathNode(300, 300);
             Tank.AddPathNode(400, 200);
@@ -115,7 +115,7 @@ namespace Sprite_testing
              Tank2 = new DynamicSprite(GraphicsDevice, TankSprite);
             Tank2.Sprite.AddAnimation("yellow", 0, 64, 32, 32, 8, 0.1f);
             Tank2.Position = new Vector2(400, 200);
-            Tank2.Traget = Tank2.Position;
+            Tank2.Target = Tank2.Position;
             Tank2.IsCollisionBoxVisible= true;
             Tank2.ResizeCollisionBox(5,5);
             EntityManager.AddEntityToWorld(Tank2);
@@ -123,7 +123,7 @@ namespace Sprite_testing
             Tank3 = new DynamicSprite(GraphicsDevice, TankSprite);
             Tank3.Sprite.AddAnimation("yellow", 0, 64, 32, 32, 8, 0.1f);
             Tank3.Position = new Vector2(200, 200);
-            Tank3.Traget = Tank3.Position;
+            Tank3.Target = Tank3.Position;
             Tank3.IsCollisionBoxVisible= true;
             Tank3.ResizeCollisionBox(5,5);
             EntityManager.AddEntityToWorld(Tank3);
@@ -157,7 +157,7 @@ namespace Sprite_testing
             // The bullet starts at Tank's position at load time, not at Tank's position when it is
             // fired.
             newbullet.Position = Tank.Position;
-            newbullet.Traget = new Vector2(800, 250);
+            newbullet.Target = new Vector2(800, 250);
             newbullet.Sprite.AutoRotate = true;
             newbullet.Speed = 2;
             #endregion
@@ -190,7 +190,7 @@ namespace Sprite_testing
 #region MouseTank control
 
             // The mouse tank retargets to the cursor on every update.
-            MouseTank.Traget = new Vector2(mouseState.X,mouseState.Y);
+            MouseTank.Target = new Vector2(mouseState.X,mouseState.Y);
 
             if (mouseState.LeftButton == ButtonState.Pressed)
             {

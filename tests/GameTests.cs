@@ -43,7 +43,7 @@ public class GameTests
         DynamicSprite tank = new DynamicSprite(game.GraphicsDevice, game.Content.Load<Texture2D>(@"Textures\MulticolorTanks"));
         tank.Sprite.AddAnimation("green", 0, 0, 32, 32, 8, 0.1f);
         tank.Position = new Vector2(NewX, NewY);
-        tank.Traget = tank.Position;
+        tank.Target = tank.Position;
         tank.ResizeCollisionBox(5, 5);
         return tank;
     }
@@ -105,11 +105,11 @@ public class GameTests
             Assert.Equal(100 + 3 / MathF.Sqrt(2), tank.Position.X, 3);
             Assert.Equal(MathHelper.PiOver4, tank.Sprite.RotationAngle, 3);
 
-            List<Vector2> targets = new List<Vector2> { tank.Traget };
+            List<Vector2> targets = new List<Vector2> { tank.Target };
             for (int i = 0; i < 300; i++)
             {
                 tank.Update(Step);
-                if (tank.Traget != targets.Last()) targets.Add(tank.Traget);
+                if (tank.Target != targets.Last()) targets.Add(tank.Target);
             }
             Assert.Equal(new[] { new Vector2(200, 200), new Vector2(300, 300), new Vector2(400, 200), new Vector2(200, 100), new Vector2(200, 200) },
                          targets.Take(5));
@@ -151,7 +151,7 @@ public class GameTests
             tank.IsFollowingPath = false;
             tank.EndPathAnimationName = "yellow";
             tank.Speed = 2;
-            tank.Traget = new Vector2(400, 105);
+            tank.Target = new Vector2(400, 105);
 
             for (int i = 0; i < 4; i++)
                 tank.Update(Step);
@@ -178,7 +178,7 @@ public class GameTests
             Bullet bullet = new Bullet(game.GraphicsDevice, game.Content.Load<Texture2D>(@"Textures\MulticolorTanks"));
             bullet.Sprite.AddAnimation("yellow", 0, 64, 32, 32, 8, 0.1f);
             bullet.Position = new Vector2(100, 100);
-            bullet.Traget = new Vector2(800, 250);
+            bullet.Target = new Vector2(800, 250);
             bullet.Sprite.AutoRotate = true;
             bullet.Speed = 2;
             EntityManager.AddEntityToWorld(bullet);
