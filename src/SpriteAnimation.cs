@@ -66,9 +66,9 @@ namespace Sprite_testing
         /// and boxed as if they shared that size.
         /// </summary>
         private int m_Width;
-        private int m_Heigth;
+        private int m_Height;
         public int Width { get { return m_Width; } }
-        public int Height { get { return m_Heigth; } }
+        public int Height { get { return m_Height; } }
 
 
         public Vector2 Centre { get { return m_Centre; } }
@@ -123,8 +123,8 @@ namespace Sprite_testing
             // Dictionary.Add throws an ArgumentException if a clip with this name already exists.
             AnimationList.Add(NewName, new FrameAnimation(NewX, NewY, NewWidth, NewHeight, NewFrames, NewFrameTime));
             m_Width = NewWidth;
-            m_Heigth = NewHeight;
-            m_Centre = new Vector2(m_Width * 0.5f, m_Heigth * 0.5f);
+            m_Height = NewHeight;
+            m_Centre = new Vector2(m_Width * 0.5f, m_Height * 0.5f);
         }
 
         /// <summary>
@@ -143,8 +143,8 @@ namespace Sprite_testing
         {
             AnimationList.Add(NewName, new FrameAnimation(NewX, NewY, NewWidth, NewHeight, NewFrames, NewFrameTime, NewNextAnimationName));
             m_Width = NewWidth;
-            m_Heigth = NewHeight;
-            m_Centre = new Vector2(m_Width * 0.5f, m_Heigth * 0.5f);
+            m_Height = NewHeight;
+            m_Centre = new Vector2(m_Width * 0.5f, m_Height * 0.5f);
         }
 
         /// <summary>
