@@ -194,17 +194,17 @@ namespace Sprite_testing
 
         static public int GetAreaIndex(Rectangle NewPosition)
         {
-            return (int)MathHelper.Clamp(NewPosition.Y * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewPosition.X * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1);
+            return GetAreaIndex(NewPosition.X, NewPosition.Y);
         }
 
         static public WorldArea GetArea(Rectangle NewPosition)
         {
-            return AreaInGameWorld[(int)MathHelper.Clamp(NewPosition.Y * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewPosition.X * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1)];
+            return AreaInGameWorld[GetAreaIndex(NewPosition)];
         }
 
         static public WorldArea GetArea(Vector2 NewPosition)
         {
-            return AreaInGameWorld[(int)MathHelper.Clamp(NewPosition.Y * m_EntityPositionYToAreaIndexFactor, 0, m_NumberOfAreaVerticaly - 1) * m_NumberOfAreaHorizontaly + (int)MathHelper.Clamp(NewPosition.X * m_EntityPositionXToAreaIndexFactor, 0, m_NumberOfAreaHorizontaly - 1)];
+            return AreaInGameWorld[GetAreaIndex(NewPosition)];
         }
 
         static public WorldArea GetArea(int NewIndexI, int NewIndexJ)
